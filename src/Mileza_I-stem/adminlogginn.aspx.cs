@@ -1,0 +1,25 @@
+using System;
+using System.Data.SqlClient;
+namespace FenmeVan
+{
+    public partial class adminlogginn : System.Web.UI.Page
+    {
+        protected void Page_Load(object sender, EventArgs e)
+        {
+
+        }
+        protected void loginbtn_Click(object sender, EventArgs e)
+        {
+            string brukerkodetxt = kodetxt.Text;
+
+            if (brukerkodetxt == "ADMIN_PASSWORD_PLACEHOLDER")
+            {
+                Response.Redirect("adminside.aspx");
+            }
+            else
+            {
+                lblerror.Text = "Feil passord";
+            }
+        }
+    }
+}
