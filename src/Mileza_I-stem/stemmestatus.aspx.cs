@@ -164,7 +164,7 @@ namespace FenmeVan
             using (SqlConnection conn = new SqlConnection(connString))
             {
                 conn.Open();
-                string query = @"SELECT p.PartiNavn, REPLACE(REPLACE(REPLACE(ROUND(COUNT(v.Kid) * 100.0 / (SELECT COUNT(*) FROM Stemme), 1, 1), '.0', ''), '0', ''), '%', '') AS Prosent
+                string query = @"SELECT p.PartiNavn, ROUND(COUNT(v.Kid) * 100.0 / (SELECT COUNT(*) FROM Stemme), 1, 1) AS Prosent
                         FROM Stemme v
                         JOIN Parti p ON v.Pid = p.Pid
                         GROUP BY p.PartiNavn;";
@@ -187,7 +187,7 @@ namespace FenmeVan
             {
                 conn.Open();
                 using (SqlCommand cmd = new SqlCommand(@"SELECT p.PartiNavn, 
-                    REPLACE(REPLACE(REPLACE(ROUND(COUNT(v.Kid) * 100.0 / NULLIF((SELECT COUNT(*) FROM Stemme WHERE Kid IN (SELECT Kid FROM Kommuner WHERE KommuneNavn = @kommune )), 0), 1, 1), '.0', ''), '0', ''), '%', '') AS Prosent
+                    ROUND(COUNT(v.Kid) * 100.0 / NULLIF((SELECT COUNT(*) FROM Stemme WHERE Kid IN (SELECT Kid FROM Kommuner WHERE KommuneNavn = @kommune )), 0), 1, 1) AS Prosent
                     FROM Stemme v
                     JOIN Parti p ON v.Pid = p.Pid
                     WHERE v.Kid IN (SELECT Kid FROM Kommuner WHERE KommuneNavn = @kommune)
