@@ -20,7 +20,7 @@ namespace System.Web.UI.DataVisualization.Charting
 
     public class SeriesCollection : List<Series> { }
 
-    [ParseChildren(true), PersistChildren(false)]
+    [ParseChildren(true)]
     public class Chart : WebControls.WebControl
     {
         public Chart() : base(HtmlTextWriterTag.Table) { }
