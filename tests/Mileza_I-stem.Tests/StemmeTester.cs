@@ -3,14 +3,14 @@ namespace Mileza.Tests;
 public class StemmeTester
 {
     // Logger inn med en velgerkode og stemmer på partiet med dette navnet
-    public static async Task<Nettleser> Stem(string kode, string parti)
+    public static async Task Stem(string kode, string parti)
     {
         var b = new Nettleser();
         await b.Åpne("logginn.aspx");
         await b.Trykk("loginbtn", ("kodetxt", kode));
         Assert.Equal("stemher.aspx", b.Adresse);
         await b.Trykk("ButtonVote", ("ListParti", b.Valg(parti)));
-        return b;
+        Assert.Equal("harstemt.aspx", b.Adresse);
     }
 
     // Antall stemmer eller prosent per parti i diagrammet
