@@ -1,5 +1,6 @@
 using System;
 using System.Data.SqlClient;
+using System.Configuration;
 namespace FenmeVan
 {
     public partial class adminlogginn : System.Web.UI.Page
@@ -12,8 +13,9 @@ namespace FenmeVan
         {
             string brukerkodetxt = kodetxt.Text;
 
-            if (brukerkodetxt == "ADMIN_PASSWORD_PLACEHOLDER")
+            if (brukerkodetxt == ConfigurationManager.AppSettings["AdminPassord"])
             {
+                Session["IsAdminLoggedIn"] = true;
                 Response.Redirect("adminside.aspx");
             }
             else

@@ -9,7 +9,11 @@ namespace webapptest
     {
         protected void Page_Load(object sender, EventArgs e)
         {
-            
+            // Bare en admin som har logget inn får se og endre kommuner og partier
+            if (Session["IsAdminLoggedIn"] == null)
+            {
+                Response.Redirect("adminlogginn.aspx");
+            }
         }
 
 
@@ -77,6 +81,8 @@ namespace webapptest
                 cmd.Parameters.Add(para);
 
                 cmd.ExecuteNonQuery();
+                cmd = new SqlCommand("SELECT * from Kommuner", conn);
+                dt.Load(cmd.ExecuteReader());
                 conn.Close();
 
             }
@@ -106,12 +112,15 @@ namespace webapptest
                 para.Value = SlettKommuneTextBox.Text;
                 cmd.Parameters.Add(para);
                 cmd.ExecuteNonQuery();
+                cmd = new SqlCommand("SELECT * from Kommuner", conn);
+                dt.Load(cmd.ExecuteReader());
                 conn.Close();
 
             }
 
 
             GridView1.DataSource = dt;
+            GridView1.DataBind();
         }
 
         //KOMMUNER-BUTTON OPPDATER
@@ -140,6 +149,8 @@ namespace webapptest
                 cmd.Parameters.Add(para);
 
                 cmd.ExecuteNonQuery();
+                cmd = new SqlCommand("SELECT * from Kommuner", conn);
+                dt.Load(cmd.ExecuteReader());
                 conn.Close();
 
             }
@@ -200,6 +211,8 @@ namespace webapptest
                 para.Value = TextBoxLeggTilPid.Text;
                 cmd.Parameters.Add(para);
                 cmd.ExecuteNonQuery();
+                cmd = new SqlCommand("SELECT * from Parti", conn);
+                dt.Load(cmd.ExecuteReader());
 
                 conn.Close();
 
@@ -231,12 +244,15 @@ namespace webapptest
                 para.Value = SlettPartiTextBox.Text;
                 cmd.Parameters.Add(para);
                 cmd.ExecuteNonQuery();
+                cmd = new SqlCommand("SELECT * from Parti", conn);
+                dt.Load(cmd.ExecuteReader());
                 conn.Close();
 
             }
 
 
             GridView2.DataSource = dt;
+            GridView2.DataBind();
         }
 
         //PARTI-BUTTON OPPDATER
@@ -264,6 +280,8 @@ namespace webapptest
                 cmd.Parameters.Add(para);
 
                 cmd.ExecuteNonQuery();
+                cmd = new SqlCommand("SELECT * from Parti", conn);
+                dt.Load(cmd.ExecuteReader());
                 conn.Close();
 
             }

@@ -15,7 +15,8 @@ public class AdminTester
     public async Task Admin_logger_inn_bare_med_riktig_passord()
     {
         var b = new Nettleser();
-        await b.Åpne("adminlogginn.aspx");
+        await b.Åpne("adminside.aspx");
+        Assert.Equal("adminlogginn.aspx", b.Adresse);
         await b.Trykk("loginbtn", ("kodetxt", "feil"));
         Assert.Equal("adminlogginn.aspx", b.Adresse);
         Assert.Contains("Feil passord", b.Side);
@@ -30,6 +31,8 @@ public class AdminTester
         var b = await SomAdmin();
         await b.Trykk("ButtonLeggTil", ("TextBoxLeggTilKommune", "Bodø"), ("TextBoxLeggTilKid", "21"));
         await b.Trykk("ButtonLeggTil", ("TextBoxLeggTilKommune", "Narvik"), ("TextBoxLeggTilKid", "22"));
+        Assert.Contains("21 Bodø", b.Rader("GridView1"));
+        Assert.Contains("22 Narvik", b.Rader("GridView1"));
         await b.Trykk("OversiktKommunerButton");
         Assert.Contains("1 Oslo", b.Rader("GridView1"));
         Assert.Contains("21 Bodø", b.Rader("GridView1"));
@@ -39,7 +42,10 @@ public class AdminTester
         Assert.Equal(["Kid KommuneNavn", "22 Narvik"], b.Rader("GridView1"));
 
         await b.Trykk("OppdaterKommuneButton", ("KommuneGammelTextBox", "Bodø"), ("KommuneNyTextBox", "Tromsø"));
+        Assert.Contains("21 Tromsø", b.Rader("GridView1"));
         await b.Trykk("ButtonSlettKommune", ("SlettKommuneTextBox", "Narvik"));
+        Assert.Contains("21 Tromsø", b.Rader("GridView1"));
+        Assert.DoesNotContain("22 Narvik", b.Rader("GridView1"));
         await b.Trykk("OversiktKommunerButton");
         Assert.Contains("21 Tromsø", b.Rader("GridView1"));
         Assert.DoesNotContain("21 Bodø", b.Rader("GridView1"));
@@ -52,6 +58,8 @@ public class AdminTester
         var b = await SomAdmin();
         await b.Trykk("ButtonLeggTil0", ("TextBoxLeggTilPartiNavn", "Rødt"), ("TextBoxLeggTilPid", "21"));
         await b.Trykk("ButtonLeggTil0", ("TextBoxLeggTilPartiNavn", "Miljøpartiet"), ("TextBoxLeggTilPid", "22"));
+        Assert.Contains("21 Rødt", b.Rader("GridView2"));
+        Assert.Contains("22 Miljøpartiet", b.Rader("GridView2"));
         await b.Trykk("OversiktPartier");
         Assert.Contains("1 Arbeiderpartiet", b.Rader("GridView2"));
         Assert.Contains("21 Rødt", b.Rader("GridView2"));
@@ -61,7 +69,10 @@ public class AdminTester
         Assert.Equal(["Pid PartiNavn", "21 Rødt"], b.Rader("GridView2"));
 
         await b.Trykk("OppdaterPartiButton", ("PartiGammelTextBox", "Rødt"), ("PartiNyTextBox", "Kystpartiet"));
+        Assert.Contains("21 Kystpartiet", b.Rader("GridView2"));
         await b.Trykk("ButtonSlettParti", ("SlettPartiTextBox", "Miljøpartiet"));
+        Assert.Contains("21 Kystpartiet", b.Rader("GridView2"));
+        Assert.DoesNotContain("22 Miljøpartiet", b.Rader("GridView2"));
         await b.Trykk("OversiktPartier");
         Assert.Contains("21 Kystpartiet", b.Rader("GridView2"));
         Assert.DoesNotContain("21 Rødt", b.Rader("GridView2"));
