@@ -15,13 +15,13 @@ namespace FenmeVan
         {
             if (!IsPostBack)
             {
-                BindDropDownListParti();
+                BindDropDownListKommune();
                 BindChart("AntallStemmer");
 
 
             }
         }
-        private void BindDropDownListParti()
+        private void BindDropDownListKommune()
         {
             string connString = ConfigurationManager.ConnectionStrings["ConnCms"].ConnectionString;
             var coma = "SELECT * from Kommuner";
