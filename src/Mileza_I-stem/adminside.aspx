@@ -18,13 +18,13 @@
         <asp:GridView ID="GridView1" runat="server" />
         <h2>Partier</h2>
         <p>Navn: <asp:TextBox ID="TextBoxLeggTilPartiNavn" runat="server" /> Pid: <asp:TextBox ID="TextBoxLeggTilPid" runat="server" />
-            <asp:Button ID="ButtonLeggTil0" runat="server" Text="Legg til" OnClick="ButtonLeggTilParti_Click" /></p>
+            <asp:Button ID="ButtonLeggTilParti" runat="server" Text="Legg til" OnClick="ButtonLeggTilParti_Click" /></p>
         <p>Navn: <asp:TextBox ID="SlettPartiTextBox" runat="server" />
             <asp:Button ID="ButtonSlettParti" runat="server" Text="Slett" OnClick="ButtonSlettParti_Click" /></p>
         <p>Gammelt navn: <asp:TextBox ID="PartiGammelTextBox" runat="server" /> Nytt navn: <asp:TextBox ID="PartiNyTextBox" runat="server" />
             <asp:Button ID="OppdaterPartiButton" runat="server" Text="Oppdater" OnClick="OppdaterPartiButton_Click" /></p>
         <p>Navn: <asp:TextBox ID="SøkPartiTekst" runat="server" />
-            <asp:Button ID="SøkPartButton" runat="server" Text="Søk" OnClick="SøkPartiButton_Click" />
+            <asp:Button ID="SøkPartiButton" runat="server" Text="Søk" OnClick="SøkPartiButton_Click" />
             <asp:Button ID="OversiktPartier" runat="server" Text="Oversikt" OnClick="OversiktPartier_Click" /></p>
         <asp:GridView ID="GridView2" runat="server" />
     </form>

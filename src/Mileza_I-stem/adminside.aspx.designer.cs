@@ -16,14 +16,14 @@ namespace webapptest
         protected global::System.Web.UI.WebControls.Button OversiktKommunerButton;
         protected global::System.Web.UI.WebControls.TextBox TextBoxLeggTilPartiNavn;
         protected global::System.Web.UI.WebControls.TextBox TextBoxLeggTilPid;
-        protected global::System.Web.UI.WebControls.Button ButtonLeggTil0;
+        protected global::System.Web.UI.WebControls.Button ButtonLeggTilParti;
         protected global::System.Web.UI.WebControls.TextBox SlettPartiTextBox;
         protected global::System.Web.UI.WebControls.Button ButtonSlettParti;
         protected global::System.Web.UI.WebControls.TextBox PartiGammelTextBox;
         protected global::System.Web.UI.WebControls.TextBox PartiNyTextBox;
         protected global::System.Web.UI.WebControls.Button OppdaterPartiButton;
         protected global::System.Web.UI.WebControls.TextBox SøkPartiTekst;
-        protected global::System.Web.UI.WebControls.Button SøkPartButton;
+        protected global::System.Web.UI.WebControls.Button SøkPartiButton;
         protected global::System.Web.UI.WebControls.Button OversiktPartier;
         protected global::System.Web.UI.WebControls.GridView GridView1;
         protected global::System.Web.UI.WebControls.GridView GridView2;

@@ -56,8 +56,8 @@ public class AdminTester
     public async Task Admin_legger_til_lister_søker_endrer_og_sletter_partier()
     {
         var b = await SomAdmin();
-        await b.Trykk("ButtonLeggTil0", ("TextBoxLeggTilPartiNavn", "Rødt"), ("TextBoxLeggTilPid", "21"));
-        await b.Trykk("ButtonLeggTil0", ("TextBoxLeggTilPartiNavn", "Miljøpartiet"), ("TextBoxLeggTilPid", "22"));
+        await b.Trykk("ButtonLeggTilParti", ("TextBoxLeggTilPartiNavn", "Rødt"), ("TextBoxLeggTilPid", "21"));
+        await b.Trykk("ButtonLeggTilParti", ("TextBoxLeggTilPartiNavn", "Miljøpartiet"), ("TextBoxLeggTilPid", "22"));
         Assert.Contains("21 Rødt", b.Rader("GridView2"));
         Assert.Contains("22 Miljøpartiet", b.Rader("GridView2"));
         await b.Trykk("OversiktPartier");
@@ -65,7 +65,7 @@ public class AdminTester
         Assert.Contains("21 Rødt", b.Rader("GridView2"));
         Assert.Contains("22 Miljøpartiet", b.Rader("GridView2"));
 
-        await b.Trykk("SøkPartButton", ("SøkPartiTekst", "Rødt"));
+        await b.Trykk("SøkPartiButton", ("SøkPartiTekst", "Rødt"));
         Assert.Equal(["Pid PartiNavn", "21 Rødt"], b.Rader("GridView2"));
 
         await b.Trykk("OppdaterPartiButton", ("PartiGammelTextBox", "Rødt"), ("PartiNyTextBox", "Kystpartiet"));
