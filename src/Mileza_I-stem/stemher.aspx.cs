@@ -100,9 +100,7 @@ namespace FenmeVan
 
 
 
-                var connString2 = ConfigurationManager.ConnectionStrings["ConnCms"].ConnectionString;
-
-                using (SqlConnection conn = new SqlConnection(connString2))
+                using (SqlConnection conn = new SqlConnection(connString))
                 {
                     // Prepare the SQL query to update the 'stemt' column for the specific UID
                     string updateQuery = "UPDATE Users SET stemt = 1 WHERE UID = @UID";
